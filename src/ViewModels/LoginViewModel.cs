@@ -85,7 +85,7 @@ namespace StudiOps.ViewModels
             {
                 if (lifetime.MainWindow?.DataContext is MainWindowViewModel vm)
                 {
-                    // Only IsLoggedIn is set here; IsNotLoggedIn keeps its value.
+                    // Setting IsLoggedIn also clears IsNotLoggedIn, which hides the sign-in panel.
                     vm.IsLoggedIn = true;
                 }
             }

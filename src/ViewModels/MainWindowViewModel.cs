@@ -7,14 +7,15 @@ namespace StudiOps.ViewModels;
 public partial class MainWindowViewModel : ObservableObject
 {
     /// <summary>
-    /// Starts true and is not updated from IsLoggedIn in this class, so it has to be set
-    /// separately.
+    /// Starts true and follows IsLoggedIn as its negation.
     /// </summary>
     [ObservableProperty]
     private bool isNotLoggedIn = true;
 
     [ObservableProperty]
     private bool isLoggedIn;
+
+    partial void OnIsLoggedInChanged(bool value) => IsNotLoggedIn = !value;
 
     [ObservableProperty]
     private bool isChatSelected;

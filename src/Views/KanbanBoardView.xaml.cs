@@ -22,9 +22,9 @@ public partial class KanbanBoardView : UserControl
     {
         InitializeComponent();
 
-        // Handlers are wired by walking the visual tree once on attach; only visuals present at
-        // that moment get handlers.
-        AttachedToVisualTree += (_, _) =>
+        // Handlers are wired by walking the visual tree after each layout pass, so columns and
+        // cards realized later (the board shown, a card added) get them too.
+        LayoutUpdated += (_, _) =>
         {
             AttachDragDropHandlers(this);
         };
@@ -61,6 +61,9 @@ public partial class KanbanBoardView : UserControl
         // Cards list
         if (parent is ListBox listBox && listBox.Name == "CardsListBox")
         {
+            // Removing first keeps each handler attached once across repeated walks.
+            listBox.RemoveHandler(DragDrop.DropEvent, Cards_Drop);
+            listBox.RemoveHandler(DragDrop.DragOverEvent, Cards_DragOver);
             listBox.AddHandler(DragDrop.DropEvent, Cards_Drop, RoutingStrategies.Bubble);
             listBox.AddHandler(DragDrop.DragOverEvent, Cards_DragOver, RoutingStrategies.Bubble);
         }
@@ -68,6 +71,7 @@ public partial class KanbanBoardView : UserControl
         // Card visuals inside the DataTemplate
         if (parent is Border border && border.Classes.Contains(CardDataFormat))
         {
+            border.PointerPressed -= Card_PointerPressed;
             border.PointerPressed += Card_PointerPressed;
         }
 
