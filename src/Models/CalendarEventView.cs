@@ -21,6 +21,6 @@ namespace StudiOps.Models
         /// Puts the current culture's short date before the title, for example "3/5/2024 Standup"
         /// in en-US.
         /// </summary>
-        public string ShortTitle => _ev.Start.ToString("d ") + _ev.Title;
+        public string ShortTitle => _ev.Start.ToString("d") + " " + _ev.Title;
     }
 }

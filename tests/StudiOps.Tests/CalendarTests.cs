@@ -123,6 +123,7 @@ public class CalendarTests
 
         var monday = calendar.WorkWeekDays[0];
         Assert.Equal("Standup", Assert.Single(monday.Events).Title);
+        Assert.Equal(Monday.ToString("d") + " Standup", monday.Events[0].ShortTitle);
         Assert.Empty(calendar.WorkWeekDays[1].Events);
         var inMonth = calendar.MonthDays.Single(d => d.Date == Monday);
         Assert.Equal("Standup", Assert.Single(inMonth.Events).Title);
