@@ -1,36 +1,4 @@
-using System.Runtime.CompilerServices;
-using Avalonia;
-using Avalonia.Animation;
-using Avalonia.Animation.Animators;
-using Avalonia.Animation.Easings;
-using Avalonia.Collections;
 using Avalonia.Controls;
-using Avalonia.Controls.Metadata;
-using Avalonia.Controls.Primitives;
-using Avalonia.Controls.Shapes;
-using Avalonia.Controls.Templates;
-using Avalonia.Data;
-using Avalonia.Data.Converters;
-using Avalonia.Data.Core;
-using Avalonia.Data.Core.Plugins;
-using Avalonia.Input;
-using Avalonia.Interactivity;
-using Avalonia.Layout;
-using Avalonia.Markup.Xaml;
-using Avalonia.Markup.Xaml.MarkupExtensions;
-using Avalonia.Markup.Xaml.Styling;
-using Avalonia.Media;
-using Avalonia.Media.Immutable;
-using Avalonia.Metadata;
-using Avalonia.Styling;
-using Avalonia.Threading;
-using Avalonia.Media.Imaging;
-using Avalonia.Platform;
-using Avalonia.VisualTree;
-using Avalonia.Rendering;
-using CommunityToolkit.Mvvm;
-using CommunityToolkit.Mvvm.Input;
-using CommunityToolkit.Mvvm.Messaging;
 
 namespace StudiOps.Views;
 
