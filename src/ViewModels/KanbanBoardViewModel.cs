@@ -46,12 +46,12 @@ namespace StudiOps.ViewModels
 
             // The command parameter is the target column, and each run appends one placeholder
             // card to the end of that column.
-            AddCardCommand = new RelayCommand<KanbanColumn>((columnObj) =>
+            AddCardCommand = new RelayCommand<KanbanColumn>(column =>
             {
                 // A null parameter fails this check, so the command then does nothing.
-                if (columnObj is KanbanColumn col)
+                if (column != null)
                 {
-                    col.Cards.Add(new KanbanCard { Title = "New card" });
+                    column.Cards.Add(new KanbanCard { Title = "New card" });
                 }
             });
         }
