@@ -81,7 +81,7 @@ namespace StudiOps.ViewModels
 
             // Outside a classic desktop lifetime, or if the main window's data context is not a
             // MainWindowViewModel, the login finishes without changing any state.
-            if (Avalonia.Application.Current?.ApplicationLifetime is IClassicDesktopStyleApplicationLifetime lifetime)
+            if (Application.Current?.ApplicationLifetime is IClassicDesktopStyleApplicationLifetime lifetime)
             {
                 if (lifetime.MainWindow?.DataContext is MainWindowViewModel vm)
                 {
