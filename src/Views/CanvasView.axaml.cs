@@ -103,7 +103,7 @@ public partial class CanvasView : UserControl
         if ((e.KeyModifiers & KeyModifiers.Control) == KeyModifiers.Control)
         {
             float newZoom = Canvas.Zoom;
-            newZoom += (float)(delta > 0 ? 0.1 : -0.1);
+            newZoom += delta > 0 ? 0.1f : -0.1f;
             // Steps are 0.1 per wheel notch with any size of delta, held to 0.25–4.0; from 3.95 a
             // step up gives 4.0.
             newZoom = Math.Clamp(newZoom, 0.25f, 4.0f);
